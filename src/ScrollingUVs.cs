@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class ScrollingUVs : MonoBehaviour
+{		
+	public int materialIndex;
+	public Vector2 uvAnimationRate = new Vector2 (1.0f, 0.0f);
+	public string textureName = "_MainTex";
+		
+	Vector2 uvOffset = Vector2.zero;
+		
+	void LateUpdate ()
+	{
+		// The offset grows without bound; a rate of (1,0) adds one full texture width per second.
+		uvOffset += (uvAnimationRate * Time.deltaTime);
+
+		if (renderer.enabled) {
+			renderer.materials [materialIndex].SetTextureOffset (textureName, uvOffset);
+		}
+	}
+}
