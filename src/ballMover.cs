@@ -60,7 +60,7 @@ public class ballMover : MonoBehaviour
 		speed = 0.9f - (BallControl.ballVelocity % 10);
 		speed = Mathf.Clamp (speed, 0.7f, 0.95f);
 		audio.Play ();
-		if (GameController.ForceBallCount > 0) {
+		if (isForceBall) {
 			speed = 1f;
 
 			renderer.material = forceBallMaterial;
