@@ -27,7 +27,7 @@ public class BallControl : MonoBehaviour
 			float len = Vector2.Distance (endPos, mStartPos) / Screen.height;
 			if (len > 0.2f && endPos.y > mStartPos.y) {
 				// Speed in screen heights per second.
-				ballVelocity = len / Mathf.Clamp (Time.realtimeSinceStartup - mStartTime, 0.01f, 10f);
+				ballVelocity = len / (Time.realtimeSinceStartup - mStartTime);
 				ballMover mover = GetComponent<ballMover> ();
 				mover.targetPosition.x += (endPos.x - mStartPos.x) / Screen.width * sideRange;
 				++ballUsedCount;
