@@ -68,7 +68,6 @@ namespace UnityEngine
 		public GameObject gameObject;
 		public Transform transform => gameObject.transform;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
-		public string tag => gameObject.tag;
 		public T GetComponent<T> () => gameObject.GetComponent<T> ();
 		public T[] GetComponents<T> () => gameObject.GetComponents<T> ();
 		public Renderer renderer => GetComponent<Renderer> ();
@@ -80,15 +79,7 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		bool mEnabled = true;
-		public bool enabled {
-			get => mEnabled;
-			set {
-				if (mEnabled == value) return;
-				mEnabled = value;
-				if (value && this is MonoBehaviour tMono && gameObject.activeInHierarchy) Engine.Call (tMono, "OnEnable");
-			}
-		}
+		public bool enabled = true;
 	}
 
 	public class MonoBehaviour : Behaviour

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new (a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new (a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator * (Vector3 a, float f) => new (a.x * f, a.y * f, a.z * f);
-		public static Vector3 operator * (float f, Vector3 a) => a * f;
 		public static Vector3 operator / (Vector3 a, float f) => a * (1 / f);
 		public override string ToString () => $"({x:0.##}, {y:0.##}, {z:0.##})";
 	}
