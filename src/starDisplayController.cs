@@ -11,10 +11,10 @@ public class starDisplayController : MonoBehaviour {
           void OnEnable () {
                int i = 0;
                // The original scale is saved before shrinking the star to zero, so ShowStars can
-               // grow it back.
+               // grow it back; a star still at zero from an earlier showing keeps its saved scale.
                foreach(GameObject obj in starObjs)
                {
-                    originalScale[i]=obj.transform.localScale;
+                    if (obj.transform.localScale != Vector3.zero) originalScale[i]=obj.transform.localScale;
                     i++;
 				  obj.transform.localScale = Vector3.zero;
               }

@@ -242,6 +242,12 @@ public class GameTests
 		Run ("wait 0.1; click Level;" + Throw + Throw + "out can1; out can2; out can3; out can4;" + Throw + "wait 2.5");
 		Assert.Equal ("Nice", Obj ("LevelRankStatus").GetComponent<TextMesh> ().text);
 		Assert.Equal (1, PlayerPrefs.GetInt ("Level1"));
+		var tCard = Obj ("LevelScoreCard");
+		tCard.SetActive (false);
+		tCard.SetActive (true);
+		tCard.GetComponent<starDisplayController> ().ShowStars (3);
+		Run ("wait 2.5");
+		Assert.Equal (1f, Obj ("Star3").transform.localScale.x);
 		Run ("click LevelRetry; click Level;" + Throw + Throw + Throw + "wait 2.5");
 		Assert.Equal ("No Star", Obj ("LevelRankStatus").GetComponent<TextMesh> ().text);
 		Assert.Equal (0f, Obj ("Star1").transform.localScale.x);

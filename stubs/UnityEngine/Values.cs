@@ -15,6 +15,10 @@ namespace UnityEngine
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new (a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator * (Vector3 a, float f) => new (a.x * f, a.y * f, a.z * f);
 		public static Vector3 operator / (Vector3 a, float f) => a * (1 / f);
+		public static bool operator == (Vector3 a, Vector3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
+		public static bool operator != (Vector3 a, Vector3 b) => !(a == b);
+		public override bool Equals (object o) => o is Vector3 v && v == this;
+		public override int GetHashCode () => (x, y, z).GetHashCode ();
 		public override string ToString () => $"({x:0.##}, {y:0.##}, {z:0.##})";
 	}
 
