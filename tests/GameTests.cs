@@ -32,7 +32,7 @@ public class GameTests
 	static string Digits (string _name, int _count) => string.Concat (Enumerable.Range (0, _count).Select (i => Obj (_name + i)?.GetComponent<SpriteRenderer> ().sprite.name));
 
 	[Fact]
-	public void Job01_StartShowsTheTitleWithBannerPulsesAndLevelLock ()
+	public void StartShowsTheTitleWithBannerPulsesAndLevelLock ()
 	{
 		var tOut = Run ("wait 1; click Level");
 		Assert.Equal ((60, 480, 800), (Application.targetFrameRate, Screen.width, Screen.height));
@@ -44,7 +44,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job02_ChoosingCasualOpensPlayAndTheTutorialGoesOnALongSwipe ()
+	public void ChoosingCasualOpensPlayAndTheTutorialGoesOnALongSwipe ()
 	{
 		Run ("click Casual; wait 2.4");
 		Assert.Null (Obj ("WNDTitle(Clone)"));
@@ -57,7 +57,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job03_ASwipeThrowsTheBallAndTheNextOneComes ()
+	public void ASwipeThrowsTheBallAndTheNextOneComes ()
 	{
 		Run ("click Casual; wait 1.2");
 		var tFirst = Obj ("Ball(Clone)");
@@ -79,7 +79,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job04_CansScoreOnceWhenOutOfViewOrHitOutsideTheirBand ()
+	public void CansScoreOnceWhenOutOfViewOrHitOutsideTheirBand ()
 	{
 		Run ("click Casual; wait 0.1; out can1; out can1; hit can2 floor");
 		Assert.Equal ("1", Digits ("Point", 4));
@@ -95,7 +95,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job05_ACasualRoundEndsWithScoreAndBestAndUnlocksLevelMode ()
+	public void ACasualRoundEndsWithScoreAndBestAndUnlocksLevelMode ()
 	{
 		Run ("click Casual;" + Throw + "out can1;" + Throw + Throw);
 		Assert.Equal ("1", Digits ("Score", 4));
@@ -107,7 +107,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job06_ALevelRoundGivesStarsByBallsUsed ()
+	public void ALevelRoundGivesStarsByBallsUsed ()
 	{
 		PlayerPrefs.SetInt ("BestScore", 1);
 		Run ("wait 0.1; click Level; wait 1.2; swipe 240 100 240 600; out can1; out can2; out can3; out can4; wait 8");
@@ -117,7 +117,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job07_PauseFreezesTimeAndResumeBringsItBack ()
+	public void PauseFreezesTimeAndResumeBringsItBack ()
 	{
 		Run ("click Casual; click Pause");
 		var tPlatform = Obj ("platfrom").transform.position;
@@ -134,7 +134,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job08_RetryReturnsWithAnInterstitialEveryThirdTimeAndTheBannerRefreshes ()
+	public void RetryReturnsWithAnInterstitialEveryThirdTimeAndTheBannerRefreshes ()
 	{
 		for (int i = 1; i <= 3; i++) {
 			var tOut = Run (Round + "click Retry");
@@ -147,7 +147,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job09_RankShowsTheIndicatorThenSignsInOrRefreshes ()
+	public void RankShowsTheIndicatorThenSignsInOrRefreshes ()
 	{
 		Assert.Contains ("GameManager Authenticate", Run ("click Rank"));
 		Assert.Equal (new Vector3 (0, 0, -9), Obj ("Indicator").transform.position);
@@ -155,15 +155,15 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job10_MoreOpensTheStore () =>
+	public void MoreOpensTheStore () =>
 		Assert.Contains ("OpenURL https://play.google.com/store/apps/developer?id=Example+Games", Run ("click More"));
 
 	[Fact]
-	public void Job11_FacebookOnTheResultInitialisesFacebook () =>
+	public void FacebookOnTheResultInitialisesFacebook () =>
 		Assert.Contains ("Facebook Init", Run (Round + "click Facebook"));
 
 	[Fact]
-	public void Job12_GSavesNumberedScreenshots ()
+	public void GSavesNumberedScreenshots ()
 	{
 		Run ("key G; key G");
 		Assert.Equal ((640, 1136), (Screen.width, Screen.height));
@@ -172,7 +172,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job13_SoundPlaysStopsAndReports ()
+	public void SoundPlaysStopsAndReports ()
 	{
 		Sound.Play (Sound.eSND.CUP, 0.5f, 0.3f);
 		Sound.Play (Sound.eSND.BOMB);
@@ -187,7 +187,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void Job14_SceneEffectsRun ()
+	public void SceneEffectsRun ()
 	{
 		Run ("click Casual");
 		Assert.False (Obj ("fan").transform.collider.enabled);
