@@ -66,37 +66,31 @@ public class Sound : MonoBehaviour
 	
 	public static void Stop (eSND _idx)
 	{
-		int _inx = (int)_idx;
-		arrSnd [_inx].Stop ();
+		arrSnd [(int)_idx].Stop ();
 	}
 	
 	public static bool IsPlaying (eSND _idx)
 	{
-		int _inx = (int)_idx;
-		return arrSnd [_inx].isPlaying;
+		return arrSnd [(int)_idx].isPlaying;
 	}
 			
 	public static void SetVolume (eSND _idx, float _volume)
 	{
-		int _inx = (int)_idx;
-		arrSnd [_inx].volume = _volume;
+		arrSnd [(int)_idx].volume = _volume;
 	}
 			
 	public static float GetVolume (eSND _idx)
 	{
-		int _inx = (int)_idx;
-		return arrSnd [_inx].volume;
+		return arrSnd [(int)_idx].volume;
 	}
 			
 	public static float GetCurrTime (eSND _idx)
 	{
-		int _inx = (int)_idx;
-		return arrSnd [_inx].time;
+		return arrSnd [(int)_idx].time;
 	}
 			
 	public static float GetLength (eSND _idx)
 	{
-		int _inx = (int)_idx;
-		return arrSnd [_inx].clip.length;
+		return arrSnd [(int)_idx].clip.length;
 	}
 }
