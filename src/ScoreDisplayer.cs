@@ -60,8 +60,8 @@ public class ScoreDisplayer : MonoBehaviour
 		for (int i = 0; i < digits; ++i) {
 			// Digits fill from the rightmost slot leftward, so 42 lights slots 3 and 2 and leaves
 			// 0 and 1 hidden.
-			mGoalNums [3 - (i)].gameObject.SetActive (true);
-			mGoalNums [3 - (i)].sprite = mSrcNums [pointsLeft % 10];
+			mGoalNums [3 - i].gameObject.SetActive (true);
+			mGoalNums [3 - i].sprite = mSrcNums [pointsLeft % 10];
 			pointsLeft /= 10;
 		}
 		iTween.PunchScale (mGoalCount, iTween.Hash ("amount", new Vector3 (0.1f, 0.1f, 0.1f), "time", 0.8f, "ignoretimescale", true));
@@ -85,8 +85,8 @@ public class ScoreDisplayer : MonoBehaviour
 		// show
 		for (int i = 0; i < digits; ++i) {
 			// Fills right to left like the score: 7 shows only in slot 1.
-			mBallNums [1 - (i)].gameObject.SetActive (true);
-			mBallNums [1 - (i)].sprite = mSrcNums [ballLeft % 10];
+			mBallNums [1 - i].gameObject.SetActive (true);
+			mBallNums [1 - i].sprite = mSrcNums [ballLeft % 10];
 			ballLeft /= 10;
 		}
 		iTween.PunchScale (mBallCount, iTween.Hash ("amount", new Vector3 (0.1f, 0.1f, 0.1f), "time", 0.8f, "ignoretimescale", true));

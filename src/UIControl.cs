@@ -128,6 +128,6 @@ public class UIControl : MonoBehaviour
 	{
 		LevelRankStatus.gameObject.SetActive (true);
 		iTween.PunchScale (LevelRankStatus.gameObject, iTween.Hash ("amount", new Vector3 (0.01f, 0.01f, 0f), "ignoretimescale", true, "time", 1f, "easetype", iTween.EaseType.easeInOutBack));
-		iTween.MoveTo (ButtonGroup_levelMode, iTween.Hash ("position", new Vector3 (0, 0, 0), "ignoretimescale", true, "time", 0.5f, "easetype", iTween.EaseType.easeOutSine, "islocal", true, "delay", 0.4f));
+		iTween.MoveTo (ButtonGroup_levelMode, iTween.Hash ("position", Vector3.zero, "ignoretimescale", true, "time", 0.5f, "easetype", iTween.EaseType.easeOutSine, "islocal", true, "delay", 0.4f));
 	}
 }
